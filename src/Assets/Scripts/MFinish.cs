@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MFinish : MonoBehaviour
+{
+	public TextMesh label;
+}
