@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class Player
 	{
-		public const float FrameTime = 1f / 30;
+		const float FrameTime = 1f / 30;
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		internal static string pendingLevel;
