@@ -54,10 +54,9 @@ public class GameTests
 		}
 	}
 
-	static void Decorate(int decoration)
+	static void Decorate()
 	{
 		Click("b_3");
-		Click("b_vpered_a3", decoration - 1);
 		Click("ukr_apparat1_1");
 		Player.Wait(1);
 	}
@@ -141,7 +140,7 @@ public class GameTests
 	{
 		PickForm(1);
 		MakeJelly();
-		Decorate(1);
+		Decorate();
 		Click("galka");
 		Assert.True(game.end);
 		Assert.Contains("sound win", output.ToString());
@@ -156,7 +155,7 @@ public class GameTests
 	{
 		PickForm(1);
 		MakeJelly();
-		Decorate(1);
+		Decorate();
 		Click("galka");
 		Click("res");
 		Game restarted = GameObject.Find("Game").GetComponent<Game>();
@@ -193,7 +192,7 @@ public class GameTests
 		Click("resume");
 		PickForm(1);
 		MakeJelly();
-		Decorate(1);
+		Decorate();
 		Click("galka");
 		Player.Press(KeyCode.Escape);
 		Assert.Equal("Menu", Application.loadedLevelName);
