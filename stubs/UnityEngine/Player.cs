@@ -113,7 +113,7 @@ namespace UnityEngine
 
 		static IEnumerable<MonoBehaviour> Running()
 		{
-			return objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToArray()
+			return objects.SelectMany(go => go.components.OfType<MonoBehaviour>()).ToArray()
 				.Where(behaviour => behaviour.enabled && !behaviour.gameObject.destroyed && behaviour.gameObject.activeInHierarchy);
 		}
 
