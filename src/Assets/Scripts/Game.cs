@@ -481,8 +481,7 @@ public class Game : MScene
 		// if pause already shown then return
 		if(MPause.shown) return;
 		
-		GameObject go = Instantiate(pause) as GameObject;
-		MPause pauseScript = go.GetComponent<MPause>();
+		Instantiate(pause);
 	}
 		
 	private void showFinish(string text)
